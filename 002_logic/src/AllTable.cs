@@ -1,0 +1,36 @@
+using System.Data.SqlClient;
+
+namespace logic
+{
+	/// <summary>
+	/// AllTable 的摘要说明。
+	/// </summary>
+	public class AllTable
+	{
+		public AllTable()
+		{
+		}
+
+		/// <summary>
+		/// 得到某个表的某个列的指定主键的值
+		/// </summary>
+		/// <param name="TableName">表名</param>
+		/// <param name="PrimaryKeyName">主键名</param>
+		/// <param name="PrimaryKeyValue">主键值</param>
+		/// <param name="ColoumnName">返回 列的名称</param>
+		public static string GetColoumnValue(string TableName,string PrimaryKeyName,string PrimaryKeyValue,string ColoumnName)
+		{
+			string value="";
+			string SQLString="select "+ColoumnName+" From "+TableName+" Where "+PrimaryKeyName+"="+PrimaryKeyValue;
+			value=WebProvider.Database.ExecuteOne(SQLString);
+			return value;
+		}
+		public static void SetColoumnValue(string TableName,string PrimaryKeyName,string PrimaryKeyValue,string ColoumnName,string ColoumnValue)
+		{
+			string SQLString="update "+TableName+" set "+ColoumnName+"="+ColoumnValue+" where "+PrimaryKeyName+"="+PrimaryKeyValue;
+			WebProvider.Database.Execute(SQLString);
+		}
+
+
+	}
+}
