@@ -70,7 +70,7 @@ namespace logic
             {
                 show += "<tr><TD style='WIDTH: 12px'><IMG src='images/number/n" + i + ".gif'></td>";
                 show += "<TD style='WIDTH: 268px'><a href='OneNote.aspx?NoteId=" + Convert.ToString(myRow["Note_Id"]) + "'>" + Convert.ToString(myRow["Note_Title"]) + "</a></TD>";
-                show += "<TD style='WIDTH: 90px'>" + WebProvider.Web_Public.FormatDate(Convert.ToString(myRow["Note_Date"])) + "</td></tr>";
+                show += "<TD style='WIDTH: 90px'>" + Web_Public.FormatDate(Convert.ToString(myRow["Note_Date"])) + "</td></tr>";
                 i++;
             }
             show += "</table>";
