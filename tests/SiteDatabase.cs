@@ -1,4 +1,5 @@
 using System;
+using System.Data.SQLite;
 using System.IO;
 using Xunit;
 
@@ -6,7 +7,10 @@ using Xunit;
 
 namespace tests
 {
-    /// <summary>Each test of a subclass runs on a fresh site database made from the shipped schema.</summary>
+    /// <summary>
+    /// Each test of a subclass runs on fresh databases made from the shipped schemas
+    /// (App_Data/site.sql and HMS.sql), in a new folder that |DataDirectory| names.
+    /// </summary>
     public abstract class SiteDatabase
     {
         protected SiteDatabase()
@@ -14,7 +18,15 @@ namespace tests
             string folder = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             AppDomain.CurrentDomain.SetData("DataDirectory", folder);
-            WebProvider.Database.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "site.sql")));
+            foreach (string schema in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data"), "*.sql"))
+            {
+                using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, Path.GetFileNameWithoutExtension(schema) + ".db")))
+                using (var command = new SQLiteCommand(File.ReadAllText(schema), connection))
+                {
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+            }
         }
     }
 }

@@ -7,7 +7,7 @@ namespace WebProvider.Models
     public class HMSEntities : DbContext
     {
         public HMSEntities()
-            : base("metadata=res://*/Models.Model1.csdl|res://*/Models.Model1.ssdl|res://*/Models.Model1.msl;provider=System.Data.SqlClient;provider connection string='data source=203.0.113.10\\HMSSQL;initial catalog=HMS;user id=<user>;password=<password>;MultipleActiveResultSets=True;App=EntityFramework'")
+            : base("name=HMSEntities")
         {
         }
     

@@ -1,0 +1,1 @@
+<%@ Application Inherits="WebProvider.WebApiApplication" Language="C#" %>
