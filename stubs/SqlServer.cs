@@ -17,7 +17,6 @@ namespace Stubs
 
         public override DbConnection CreateConnection() { return new SQLiteConnection(); }
         public override DbCommand CreateCommand() { return new SqlServerCommand(); }
-        public override DbParameter CreateParameter() { return new SQLiteParameter(); }
     }
 
     public sealed class SqlServerCommand : DbCommand
