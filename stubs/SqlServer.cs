@@ -33,8 +33,6 @@ namespace Stubs
         /// <summary>Moves each "top N" of a select to a "limit N" at the end of its own query.</summary>
         internal static string ToSQLite(string sql)
         {
-            if (sql == null)
-                return null;
             var text = new StringBuilder();
             var limits = new Stack<string>();
             limits.Push(null);
