@@ -14,6 +14,14 @@ namespace tests
             Thread.Sleep(15);
         }
 
+        // Loads an item as another request would, on a thread of its own.
+        private static void OnAnotherThread(ThreadStart load)
+        {
+            var thread = new Thread(load);
+            thread.Start();
+            thread.Join();
+        }
+
         [Fact]
         public void AdminAccounts()
         {
@@ -34,6 +42,8 @@ namespace tests
             Menu_Info.insert("Home", "index.aspx", "1");
             AllTable.SetColoumnValue("Menu_Info", "Menu_ID", "1", "Menu_Order", "7");
             Assert.Equal("7", AllTable.GetColoumnValue("Menu_Info", "Menu_ID", "1", "Menu_Order"));
+            AllTable.SetColoumnValue("Menu_Info", "Menu_Text", "Home", "Menu_Url", "it's.aspx");
+            Assert.Equal("it's.aspx", AllTable.GetColoumnValue("Menu_Info", "Menu_Text", "Home", "Menu_Url"));
         }
 
         [Fact]
@@ -44,6 +54,7 @@ namespace tests
             Board_Info.insert("Ads", "body", "1", "right");
             Assert.Equal(new object[] { "2", "1" }, Board_Info.GetBoard("left").ToArray());
             Board_Info.GetOneBoardInfo("1");
+            OnAnotherThread(() => Board_Info.GetOneBoardInfo("2"));
             Assert.Equal("<b>its</b>", Board_Info.Board_Body);
             Board_Info.Update("1", "News", "new", "0", "left");
             Assert.Equal(new object[] { "1", "2" }, Board_Info.GetBoard("left").ToArray());
@@ -69,7 +80,7 @@ namespace tests
         [Fact]
         public void Links()
         {
-            Assert.True(Link_Info.insert("Site", "a site", "http://site", "", "pw", "a@b", "123", "0"));
+            Assert.True(Link_Info.insert("Site", "a <i>site", "http://site", "", "pw", "a@b", "123", "0"));
             Assert.True(Link_Info.insert("Logo", "a logo", "http://logo", "logo.gif", "pw", "a@b", "123", "1"));
             Assert.True(Link_Info.IsModity("Site"));
             Assert.False(Link_Info.IsModity("Other"));
@@ -77,13 +88,16 @@ namespace tests
             Assert.True(Link_Info.GetLinkByName("Site"));
             Assert.Equal("http://site", Link_Info.LinkUrl);
             Link_Info.GetInfo("2");
+            OnAnotherThread(() => Link_Info.GetInfo("1"));
             Assert.Equal(1, Link_Info.Link_IsLogo);
             Link_Info.GetLink();
-            Assert.Contains("title='a site'>Site</a>", Link_Info.TextLink);
+            Assert.Contains("title='a &lt;i&gt;site'>Site</a>", Link_Info.TextLink);
             Assert.Contains("src='logo.gif'", Link_Info.LogoLink);
             Assert.True(Link_Info.Update("1", "Site2", "pw", "", "b", "http://site2", "", "", "0"));
             Assert.False(Link_Info.GetLinkByName("Site"));
             Link_Info.delete("1");
+            Link_Info.GetInfo("1");
+            Assert.Equal("", Link_Info.Link_Text);
             Assert.Equal("", Link_Info.GetID("Site2"));
 
             Assert.True(NewLink_Info.AddNewLink("Asked", "please", "http://asked", "", "pw", "a@b", "1"));
@@ -167,6 +181,7 @@ namespace tests
             Assert.True(page1.Contains(">Three</a>") && page1.Contains(">Two</a>") && !page1.Contains(">One</a>"));
             Assert.True(page2.Contains(">One</a>") && !page2.Contains(">Two</a>"));
             Note_Info.GetOneNoteInfo(2);
+            OnAnotherThread(() => Note_Info.GetOneNoteInfo(1));
             Assert.Equal(new[] { "1", "1", "1", "good night" }, new[] { Note_Info.NoteTime, Note_Info.NoteEgg, Note_Info.NoteFlower, Note_Info.NoteBody });
             Assert.Contains(">One</a>", Note_Info.Find("world"));
             Assert.Equal("", Note_Info.Find("nothing"));
@@ -211,6 +226,7 @@ namespace tests
             Assert.True(page1.Contains(">Viewer</a>") && !page1.Contains(">Editor</a>"));
             Assert.True(page2.Contains(">Editor</a>") && !page2.Contains(">Player</a>"));
             Soft_Info.GetOneSoftInfo(1);
+            OnAnotherThread(() => Soft_Info.GetOneSoftInfo(2));
             Assert.Equal(new[] { "1", "1", "1", "u3" }, new[] { Soft_Info.Soft_Time, Soft_Info.Soft_Egg, Soft_Info.Soft_Flower, Soft_Info.Soft_Url3 });
             Assert.Contains(">Player</a>", Soft_Info.Find("Bob"));
             Soft_Info.update("1", "Editor", "1.1", "u1", "", "", "1MB", "Ann", "a@b", "", "edits");
@@ -224,13 +240,16 @@ namespace tests
         public void UserPages()
         {
             UserPage_Info.insert("About", "it's me");
+            UserPage_Info.insert("Links", "more");
             UserPage_Info.GetInfo("1");
+            OnAnotherThread(() => UserPage_Info.GetInfo("2"));
             Assert.Equal("it's me", UserPage_Info.UserPage_Body);
             UserPage_Info.update("1", "About", "changed");
             UserPage_Info.GetInfo("1");
             Assert.Equal("changed", UserPage_Info.UserPage_Body);
             UserPage_Info.delete("1");
-            Assert.Equal("", AllTable.GetColoumnValue("UserPage_Info", "UserPage_ID", "1", "UserPage_Title"));
+            UserPage_Info.GetInfo("1");
+            Assert.Equal("", UserPage_Info.UserPage_Title);
         }
     }
 }

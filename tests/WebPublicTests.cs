@@ -23,13 +23,15 @@ namespace tests
             const string agent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1)";
             Assert.Equal(" MSIE 6.0", Web_Public.GetIE(agent));
             Assert.Equal(" Windows NT 5.1", Web_Public.GetOS(agent));
+            Assert.Equal("", Web_Public.GetIE("curl/8.0"));
+            Assert.Equal("", Web_Public.GetOS("Mozilla/5.0 (X11; Linux x86_64)"));
         }
 
         [Fact]
         public void YanZhengMa_GivesThatManyDigits()
         {
             string code = Web_Public.YanZhengMa(6);
-            Assert.Matches("^[0-8]{6}$", code);
+            Assert.Matches("^[0-9]{6}$", code);
         }
     }
 }

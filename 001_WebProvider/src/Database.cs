@@ -18,22 +18,24 @@ namespace WebProvider
 		/// 在底层执行SQL语句并返回void类型，无返回信息。
 		/// </summary>
 		/// <param name="Sql">Sql语句</param>
-		public static void Execute(string Sql)
+		/// <param name="Values">依次绑定到 @p0、@p1…… 的参数值</param>
+		public static void Execute(string Sql, params object[] Values)
 		{
 			Provider.Database my;
 			my=CreateDB.Create(ConnectionString,TypeString);
-			my.Execute(Sql);
+			my.Execute(Sql, Values);
 		}
 		/// <summary>
 		/// 在底层执行SQL语句并返回string类型，返回的是的表中的一个字段
 		/// </summary>
 		/// <param name="Sql">Sql语句</param>
+		/// <param name="Values">依次绑定到 @p0、@p1…… 的参数值</param>
 		/// <returns>string类型数据</returns>
-		public static string ExecuteOne(string Sql)
+		public static string ExecuteOne(string Sql, params object[] Values)
 		{
 			Provider.Database my;
 			my=CreateDB.Create(ConnectionString,TypeString);
-			return Convert.ToString(my.ExecuteOne(Sql));
+			return Convert.ToString(my.ExecuteOne(Sql, Values));
 		}
 		/// <summary>
 		/// 在底层执行SQL语句并返回DataTable类型。

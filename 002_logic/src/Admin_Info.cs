@@ -8,8 +8,11 @@ namespace logic
 	/// </summary>
 	public class Admin_Info
 	{
+        [ThreadStatic]
         public static string Admin_UserName;
+        [ThreadStatic]
         public static string Admin_Password;
+        [ThreadStatic]
         public static string Admin_ReadMe;
 		public Admin_Info()
 		{
@@ -36,12 +39,17 @@ namespace logic
         /// </summary>
         public static void GetInfo(String id)
         {
+            Admin_UserName = "";
+            Admin_Password = "";
+            Admin_ReadMe = "";
             String mySql = "select * From Admin_Info where Admin_Id=" + Convert.ToInt64(id);
             DataTable mydt = Database.ExecuteDataTable(mySql);
-            DataRow myRow = mydt.Rows[0];
-            Admin_UserName = Convert.ToString(myRow["Admin_UserName"]);
-            Admin_Password = Convert.ToString(myRow["Admin_Password"]);
-            Admin_ReadMe = Convert.ToString(myRow["Admin_ReadMe"]);
+            foreach (DataRow myRow in mydt.Rows)
+            {
+                Admin_UserName = Convert.ToString(myRow["Admin_UserName"]);
+                Admin_Password = Convert.ToString(myRow["Admin_Password"]);
+                Admin_ReadMe = Convert.ToString(myRow["Admin_ReadMe"]);
+            }
         }
         /// <summary>
         /// 插入新的管理员账户

@@ -21,14 +21,14 @@ namespace logic
 		public static string GetColoumnValue(string TableName,string PrimaryKeyName,string PrimaryKeyValue,string ColoumnName)
 		{
 			string value="";
-			string SQLString="select "+ColoumnName+" From "+TableName+" Where "+PrimaryKeyName+"="+PrimaryKeyValue;
-			value=WebProvider.Database.ExecuteOne(SQLString);
+			string SQLString="select "+ColoumnName+" From "+TableName+" Where "+PrimaryKeyName+"=@p0";
+			value=WebProvider.Database.ExecuteOne(SQLString,PrimaryKeyValue);
 			return value;
 		}
 		public static void SetColoumnValue(string TableName,string PrimaryKeyName,string PrimaryKeyValue,string ColoumnName,string ColoumnValue)
 		{
-			string SQLString="update "+TableName+" set "+ColoumnName+"="+ColoumnValue+" where "+PrimaryKeyName+"="+PrimaryKeyValue;
-			WebProvider.Database.Execute(SQLString);
+			string SQLString="update "+TableName+" set "+ColoumnName+"=@p0 where "+PrimaryKeyName+"=@p1";
+			WebProvider.Database.Execute(SQLString,ColoumnValue,PrimaryKeyValue);
 		}
 
 

@@ -9,9 +9,13 @@ namespace logic
 	/// </summary>
 	public class Board_Info
 	{
+        [ThreadStatic]
         public static string Board_Name;
+        [ThreadStatic]
         public static string Board_Body;
+        [ThreadStatic]
         public static string Board_Order;
+        [ThreadStatic]
         public static string Board_Align;
 
 		public Board_Info()
@@ -40,6 +44,8 @@ namespace logic
         {
             Board_Name = "";
             Board_Body = "";
+            Board_Align = "";
+            Board_Order = "";
             string mySql = "select * From Board_Info where Board_id=" + Convert.ToInt64(id);
             DataTable mydt = Database.ExecuteDataTable(mySql);
             foreach (DataRow myRow in mydt.Rows)

@@ -13,8 +13,11 @@ namespace logic
 		public JianLi_Info()
 		{
 		}
+		[ThreadStatic]
 		public static string Author_Text;
+		[ThreadStatic]
 		public static string Author_Body;
+		[ThreadStatic]
 		public static string Author_Order;
 
 		public static string ShowInfo()

@@ -8,22 +8,39 @@ namespace logic
 	/// </summary>
 	public class Link_Info
 	{
+        [ThreadStatic]
         public static string TextLink;
+        [ThreadStatic]
         public static string LogoLink;
+        [ThreadStatic]
         public static String LinkName;
+        [ThreadStatic]
         public static String LinkPassword;
+        [ThreadStatic]
         public static String LinkLogo;
+        [ThreadStatic]
         public static String LinkReadMe;
+        [ThreadStatic]
         public static String LinkUrl;
+        [ThreadStatic]
         public static String LinkEmail;
+        [ThreadStatic]
         public static String Linkqq;
+        [ThreadStatic]
         public static String Link_Text;
+        [ThreadStatic]
         public static String Link_ReadMe;
+        [ThreadStatic]
         public static String Link_logo;
+        [ThreadStatic]
         public static String Link_Email;
+        [ThreadStatic]
         public static String Link_qq;
+        [ThreadStatic]
         public static String Link_Url;
+        [ThreadStatic]
         public static String Link_Password;
+        [ThreadStatic]
         public static Int32 Link_IsLogo;	
 		public Link_Info()
 		{
@@ -44,12 +61,12 @@ namespace logic
                 if (Convert.ToByte(myRow["Link_IsLogo"]) == 1)
                 {
                     LogoLink += "&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;";
-                    LogoLink += "<a href='" + Convert.ToString(myRow["Link_Url"]) + "' target='_blank'><img border='0' alt='" + Convert.ToString(myRow["link_ReadMe"]) + "' src='" + Convert.ToString(myRow["Link_Logo"]) + "'></a>";
+                    LogoLink += "<a href='" + System.Net.WebUtility.HtmlEncode(Convert.ToString(myRow["Link_Url"])) + "' target='_blank'><img border='0' alt='" + System.Net.WebUtility.HtmlEncode(Convert.ToString(myRow["link_ReadMe"])) + "' src='" + System.Net.WebUtility.HtmlEncode(Convert.ToString(myRow["Link_Logo"])) + "'></a>";
                 }
                 else
                 {
                     TextLink += "&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;";
-                    TextLink += "<a href='" + Convert.ToString(myRow["Link_Url"]) + "' target='_blank' title='" + Convert.ToString(myRow["link_ReadMe"]) + "'>" + Convert.ToString(myRow["Link_Text"]) + "</a>";
+                    TextLink += "<a href='" + System.Net.WebUtility.HtmlEncode(Convert.ToString(myRow["Link_Url"])) + "' target='_blank' title='" + System.Net.WebUtility.HtmlEncode(Convert.ToString(myRow["link_ReadMe"])) + "'>" + System.Net.WebUtility.HtmlEncode(Convert.ToString(myRow["Link_Text"])) + "</a>";
                 }
             }
         }
@@ -112,17 +129,27 @@ namespace logic
         /// </summary>
         public static void GetInfo(String Link_ID)
         {
+            Link_Text = "";
+            Link_ReadMe = "";
+            Link_logo = "";
+            Link_Email = "";
+            Link_qq = "";
+            Link_Url = "";
+            Link_IsLogo = 0;
+            Link_Password = "";
             String mySql = "select * From Link_Info where Link_ID=" + Convert.ToInt64(Link_ID);
             DataTable mydt = Database.ExecuteDataTable(mySql);
-            DataRow myRow = mydt.Rows[0];
-            Link_Text = Convert.ToString(myRow["Link_Text"]);
-            Link_ReadMe = Convert.ToString(myRow["Link_ReadMe"]);
-            Link_logo = Convert.ToString(myRow["Link_logo"]);
-            Link_Email = Convert.ToString(myRow["Link_Email"]);
-            Link_qq = Convert.ToString(myRow["Link_qq"]);
-            Link_Url = Convert.ToString(myRow["Link_Url"]);
-            Link_IsLogo = Convert.ToInt32(myRow["Link_IsLogo"]);
-            Link_Password = Convert.ToString(myRow["Link_Password"]);
+            foreach (DataRow myRow in mydt.Rows)
+            {
+                Link_Text = Convert.ToString(myRow["Link_Text"]);
+                Link_ReadMe = Convert.ToString(myRow["Link_ReadMe"]);
+                Link_logo = Convert.ToString(myRow["Link_logo"]);
+                Link_Email = Convert.ToString(myRow["Link_Email"]);
+                Link_qq = Convert.ToString(myRow["Link_qq"]);
+                Link_Url = Convert.ToString(myRow["Link_Url"]);
+                Link_IsLogo = Convert.ToInt32(myRow["Link_IsLogo"]);
+                Link_Password = Convert.ToString(myRow["Link_Password"]);
+            }
         }
         /// <summary>
         /// 查询是否有相同名字的站点

@@ -8,8 +8,11 @@ namespace logic
 	/// </summary>
 	public class Menu_Info
 	{
+        [ThreadStatic]
         public static string Menu_Text;
+        [ThreadStatic]
         public static string Menu_Url;
+        [ThreadStatic]
         public static string Menu_Order;
 		public Menu_Info()
 		{
@@ -74,12 +77,17 @@ namespace logic
         /// </summary>
         public static void OneMenu(string Menu_ID)
         {
+            Menu_Text = "";
+            Menu_Url = "";
+            Menu_Order = "";
             string mySql = "select * From Menu_Info where Menu_ID=" + Convert.ToInt64(Menu_ID);
             DataTable mydt = Database.ExecuteDataTable(mySql);
-            DataRow myRow = mydt.Rows[0];
-            Menu_Text = Convert.ToString(myRow["Menu_Text"]);
-            Menu_Url = Convert.ToString(myRow["Menu_Url"]);
-            Menu_Order = Convert.ToString(myRow["Menu_Order"]);
+            foreach (DataRow myRow in mydt.Rows)
+            {
+                Menu_Text = Convert.ToString(myRow["Menu_Text"]);
+                Menu_Url = Convert.ToString(myRow["Menu_Url"]);
+                Menu_Order = Convert.ToString(myRow["Menu_Order"]);
+            }
         }
 	}
 }

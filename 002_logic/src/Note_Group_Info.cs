@@ -13,8 +13,11 @@ namespace logic
 		public Note_Group_Info()
 		{
 		}
+		[ThreadStatic]
 		public static int Orders=0;
+		[ThreadStatic]
 		public static string GroupName="";
+		[ThreadStatic]
 		public static string ReadMe="";
 
 		public static void GetInfo(long id)

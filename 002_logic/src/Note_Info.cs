@@ -8,13 +8,21 @@ namespace logic
 	/// </summary>
 	public class Note_Info
 	{
+        [ThreadStatic]
         public static string NoteName;
+        [ThreadStatic]
         public static string NoteDate;
+        [ThreadStatic]
         public static string NoteID;
+        [ThreadStatic]
         public static string NoteGroupID;
+        [ThreadStatic]
         public static string NoteBody;
+        [ThreadStatic]
         public static string NoteEgg;
+        [ThreadStatic]
         public static string NoteFlower;
+        [ThreadStatic]
         public static string NoteTime;
 		public Note_Info()
 		{
@@ -151,6 +159,7 @@ namespace logic
             NoteEgg = "";
             NoteFlower = "";
             NoteTime = "";
+            NoteGroupID = "";
             string mySql = "select * From Note_Info where Note_id=" + id;
             DataTable mydt = Database.ExecuteDataTable(mySql);
             foreach (DataRow myRow in mydt.Rows)

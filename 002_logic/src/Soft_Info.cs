@@ -12,20 +12,35 @@ namespace logic
 		public Soft_Info()
 		{
 		}
+		[ThreadStatic]
 		public static string Soft_Name;
+		[ThreadStatic]
 		public static string Soft_Time;
+		[ThreadStatic]
 		public static string  Soft_Date;
+		[ThreadStatic]
 		public static string  Soft_ReadMe;
+		[ThreadStatic]
 		public static string  Soft_Egg;
+		[ThreadStatic]
 		public static string  Soft_Flower;
+		[ThreadStatic]
 		public static string  Soft_Author;
+		[ThreadStatic]
 		public static string  Soft_ID;
+		[ThreadStatic]
 		public static string Soft_Email;
+		[ThreadStatic]
 		public static string Soft_Size;
+		[ThreadStatic]
 		public static string Soft_Version;
+		[ThreadStatic]
 		public static string  Soft_Image;
+		[ThreadStatic]
 		public static string  Soft_Url1;
+		[ThreadStatic]
 		public static string  Soft_Url2;
+		[ThreadStatic]
 		public static string  Soft_Url3;
 
 		public static  string NewNineSoft(int account)
@@ -116,6 +131,9 @@ namespace logic
 			Soft_Size="";  
 			Soft_Version="";  
 			Soft_Image="";
+			Soft_Url1="";
+			Soft_Url2="";
+			Soft_Url3="";
 			string SQLString="select * From Soft_Info where Soft_Id="+id;
 			DataTable dt=WebProvider.Database.ExecuteDataTable(SQLString);
 			foreach (DataRow Soft in dt.Rows)

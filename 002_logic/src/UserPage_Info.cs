@@ -9,18 +9,24 @@ namespace logic
 	/// </summary>
 	public class UserPage_Info
 	{
+		[ThreadStatic]
 		public static string UserPage_Title;
+		[ThreadStatic]
 		public static string UserPage_Body;
 		public UserPage_Info()
 		{
 		}
 		public static void  GetInfo(string UserPage_id)
 		{
+			UserPage_Title="";
+			UserPage_Body="";
 			string SQLString="select * From UserPage_Info Where UserPage_id="+Web_Public.SqlNumber(UserPage_id);
 			DataTable dt=WebProvider.Database.ExecuteDataTable(SQLString);
-			DataRow Info=dt.Rows[0];
-			UserPage_Title= Convert.ToString(Info["UserPage_Title"]); 
-			UserPage_Body= Convert.ToString(Info["UserPage_Body"]);
+			foreach (DataRow Info in dt.Rows)
+			{
+				UserPage_Title= Convert.ToString(Info["UserPage_Title"]); 
+				UserPage_Body= Convert.ToString(Info["UserPage_Body"]);
+			}
 		}
 		public static void update(string UserPage_id,string UserPage_Title,string UserPage_Body)
 		{

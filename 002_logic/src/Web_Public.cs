@@ -48,7 +48,7 @@ namespace logic
 		public static string GetIE(string UserAgent)
 		{
 			string str=UserAgent.Substring(UserAgent.IndexOf(";")+1);
-			return str.Substring(0,str.IndexOf(";"));
+			return str.IndexOf(";")<0 ? "" : str.Substring(0,str.IndexOf(";"));
 		}
 		/// <summary>
 		/// 得到客户的使用的操作系统
@@ -57,7 +57,7 @@ namespace logic
 		{
 			string str=UserAgent.Substring(UserAgent.IndexOf(";")+1);
 			str=str.Substring(str.IndexOf(";")+1);
-			return str.Substring(0,str.IndexOf(";"));
+			return str.IndexOf(";")<0 ? "" : str.Substring(0,str.IndexOf(";"));
 		}
 		/// <summary>
 		/// 获得随机码
@@ -74,9 +74,10 @@ namespace logic
 				{
 					ran.GetBytes(digit);
 				}
-				while (digit[0]>=252);
-				YZM=YZM + (digit[0]%9);
+				while (digit[0]>=250);
+				YZM=YZM + (digit[0]%10);
 			}
+			ran.Dispose();
 			return YZM;
 		}
 		/// <summary>

@@ -55,51 +55,54 @@ namespace WebProvider.Controllers
                     foreach (var item in temp)
                     {
                         Specialization specialization = new Specialization();
-                        ParentTest parentTest = new ParentTest();
                         specialization.SpecializationName = item.Key;
-                        var firstItem = item.FirstOrDefault();
-                        parentTest.ParentTestCode = firstItem.ParentTestCode;
-                        parentTest.ParentTestName = firstItem.ParentTestName;
-                        parentTest.GroupPrintMaster = firstItem.GroupPrintMaster;
-                        parentTest.UseComp = firstItem.UseComp.Value;
-                        parentTest.IsHeader = firstItem.IsHeader.Value;
-                        parentTest.IsCulture = firstItem.IsCulture.Value;
-                        parentTest.HeaderRTF = firstItem.HeaderRTF;
-                        parentTest.HeaderText = firstItem.HeaderText.ToString();
-                        parentTest.FooterRTF = firstItem.FooterRTF;
-                        parentTest.FooterText = firstItem.FooterText.ToString();
-                        specialization.ParentTests.Add(parentTest);
-                        foreach (var i in item)
+                        foreach (var parent in item.GroupBy(x => x.ParentTestCode))
                         {
-                            if (parentTest.IsCulture)
+                            ParentTest parentTest = new ParentTest();
+                            var firstItem = parent.FirstOrDefault();
+                            parentTest.ParentTestCode = firstItem.ParentTestCode;
+                            parentTest.ParentTestName = firstItem.ParentTestName;
+                            parentTest.GroupPrintMaster = firstItem.GroupPrintMaster;
+                            parentTest.UseComp = firstItem.UseComp.Value;
+                            parentTest.IsHeader = firstItem.IsHeader.Value;
+                            parentTest.IsCulture = firstItem.IsCulture.Value;
+                            parentTest.HeaderRTF = firstItem.HeaderRTF;
+                            parentTest.HeaderText = firstItem.HeaderText.ToString();
+                            parentTest.FooterRTF = firstItem.FooterRTF;
+                            parentTest.FooterText = firstItem.FooterText.ToString();
+                            specialization.ParentTests.Add(parentTest);
+                            foreach (var i in parent)
                             {
-                                Culture culture = new Culture()
+                                if (parentTest.IsCulture)
                                 {
-                                    AntiBioticNo =
-                                    i.AntiBioticNo == null ? default(int?) : (int)i.AntiBioticNo,
-                                    AntiBioticName = i.AntiBioticName,
-                                    ResultValueNo = i.ResultValueNo == null ? default(int?) : (int)i.ResultValueNo,
-                                    ResultValueName = i.ResultValueName,
-                                    RowPartition = (int.Parse(i.RowPartition.ToString())),
-                                };
-                                parentTest.Cultures.Add(culture);
-                            }
-                            else
-                            {
-                                test test1 = new test()
+                                    Culture culture = new Culture()
+                                    {
+                                        AntiBioticNo =
+                                        i.AntiBioticNo == null ? default(int?) : (int)i.AntiBioticNo,
+                                        AntiBioticName = i.AntiBioticName,
+                                        ResultValueNo = i.ResultValueNo == null ? default(int?) : (int)i.ResultValueNo,
+                                        ResultValueName = i.ResultValueName,
+                                        RowPartition = (int.Parse(i.RowPartition.ToString())),
+                                    };
+                                    parentTest.Cultures.Add(culture);
+                                }
+                                else
                                 {
-                                    TestCode = i.TestCode,
-                                    TestName = i.TestName,
-                                    Result = i.Result,
-                                    NormalRange = i.NormalRange,
-                                    RangeDescription = i.RangeDescription,
-                                    UnitCode = i.UnitCode,
-                                    IsPositive = i.IsPositive.Value,
-                                    GroupPrint = i.GroupPrint,
-                                };
-                                parentTest.Tests.Add(test1);
-                            }
+                                    test test1 = new test()
+                                    {
+                                        TestCode = i.TestCode,
+                                        TestName = i.TestName,
+                                        Result = i.Result,
+                                        NormalRange = i.NormalRange,
+                                        RangeDescription = i.RangeDescription,
+                                        UnitCode = i.UnitCode,
+                                        IsPositive = i.IsPositive,
+                                        GroupPrint = i.GroupPrint,
+                                    };
+                                    parentTest.Tests.Add(test1);
+                                }
 
+                            }
                         }
                         patientInfDTO.Specializations.Add(specialization);
                     }

@@ -8,7 +8,7 @@ namespace WebProvider.Models
         public string NormalRange { get; set; }
         public string RangeDescription { get; set; }
         public string UnitCode { get; set; }
-        public bool IsPositive { get; set; }
+        public bool? IsPositive { get; set; }
         public int GroupPrint { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using System.Data.Common;
 namespace Provider
 {
 	/// <summary>
-	/// 按数据库类型执行SQL语句，每次调用打开并关闭一个连接。
+	/// 按数据库类型执行SQL语句，每次调用打开并关闭一个连接。参数值依次绑定到 @p0、@p1……
 	/// </summary>
 	public class Database
 	{
@@ -17,19 +17,19 @@ namespace Provider
 			this.connectionString = connectionString;
 		}
 
-		public void Execute(string Sql)
+		public void Execute(string Sql, params object[] Values)
 		{
 			using (DbConnection cnn = Open())
-			using (DbCommand cmd = Command(cnn, Sql))
+			using (DbCommand cmd = Command(cnn, Sql, Values))
 			{
 				cmd.ExecuteNonQuery();
 			}
 		}
 
-		public object ExecuteOne(string Sql)
+		public object ExecuteOne(string Sql, params object[] Values)
 		{
 			using (DbConnection cnn = Open())
-			using (DbCommand cmd = Command(cnn, Sql))
+			using (DbCommand cmd = Command(cnn, Sql, Values))
 			{
 				return cmd.ExecuteScalar();
 			}
@@ -55,11 +55,18 @@ namespace Provider
 			return cnn;
 		}
 
-		private DbCommand Command(DbConnection cnn, string Sql)
+		private DbCommand Command(DbConnection cnn, string Sql, params object[] Values)
 		{
 			DbCommand cmd = factory.CreateCommand();
 			cmd.Connection = cnn;
 			cmd.CommandText = Sql;
+			for (int i = 0; i < Values.Length; i++)
+			{
+				DbParameter parameter = cmd.CreateParameter();
+				parameter.ParameterName = "@p" + i;
+				parameter.Value = Values[i];
+				cmd.Parameters.Add(parameter);
+			}
 			return cmd;
 		}
 	}
