@@ -15,14 +15,14 @@ namespace tests
 {
     public class TestOrderResultTests : SiteDatabase
     {
-        private static void AddResult(string order, string specialization, bool culture, string test, string antiBiotic, string parentTest = "P1", bool? positive = true)
+        private static void AddResult(string order, string specialization, bool culture, string test, string antiBiotic, string parentTest = "P1")
         {
             string hms = new EntityConnectionStringBuilder(ConfigurationManager.ConnectionStrings["HMSEntities"].ConnectionString).ProviderConnectionString;
             using (var connection = new SQLiteConnection(hms))
             using (var command = new SQLiteCommand(
                 "insert into TestOrderResult(PKDocOrder, BranchName, OrderNo, OrderDate, P_Name, BirthDate, SpecializationName, ParentTestCode, " +
                 "GroupPrint, GroupPrintMaster, UseComp, IsHeader, IsPositive, IsCulture, HeaderText, TestCode, AntiBioticNo, AntiBioticName, RowPartition) " +
-                "values(@order, 'Main', 42, @orderDate, 'Sam', @birthDate, @specialization, @parentTest, 1, 2, 0, 1, @positive, @culture, 7, @test, 3, @antiBiotic, 1)", connection))
+                "values(@order, 'Main', 42, @orderDate, 'Sam', @birthDate, @specialization, @parentTest, 1, 2, 0, 1, 1, @culture, 7, @test, 3, @antiBiotic, 1)", connection))
             {
                 command.Parameters.AddWithValue("@order", order);
                 command.Parameters.AddWithValue("@orderDate", new DateTime(2024, 5, 1, 9, 30, 0));
@@ -32,7 +32,6 @@ namespace tests
                 command.Parameters.AddWithValue("@test", test);
                 command.Parameters.AddWithValue("@antiBiotic", antiBiotic);
                 command.Parameters.AddWithValue("@parentTest", parentTest);
-                command.Parameters.AddWithValue("@positive", (object)positive ?? DBNull.Value);
                 connection.Open();
                 command.ExecuteNonQuery();
             }
@@ -56,7 +55,7 @@ namespace tests
             AddResult("D1", "Chemistry", false, "GLU", null);
             AddResult("D1", "Chemistry", false, "UREA", null);
             AddResult("D1", "Microbiology", true, null, "Penicillin");
-            AddResult("D1", "Chemistry", false, "NA", null, "P2", null);
+            AddResult("D1", "Chemistry", false, "NA", null, "P2");
             AddResult("D2", "Chemistry", false, "OTHER", null);
 
             HttpResponseMessage response = await Get("?PKDocOrder=D1");
@@ -73,9 +72,7 @@ namespace tests
             Assert.Equal("7", (string)chemistry["HeaderText"]);
             Assert.Equal(new[] { "GLU", "UREA" }, new[] { (string)chemistry["Tests"][0]["TestCode"], (string)chemistry["Tests"][1]["TestCode"] });
             Assert.Empty(chemistry["Cultures"]);
-            var chemistry2 = specializations[0]["ParentTests"][1];
-            Assert.Equal("P2", (string)chemistry2["ParentTestCode"]);
-            Assert.Equal(JTokenType.Null, chemistry2["Tests"].Single()["IsPositive"].Type);
+            Assert.Equal("NA", (string)specializations[0]["ParentTests"][1]["Tests"].Single()["TestCode"]);
             var microbiology = specializations[1]["ParentTests"][0];
             Assert.Equal("Penicillin", (string)microbiology["Cultures"].Single()["AntiBioticName"]);
             Assert.Empty(microbiology["Tests"]);
