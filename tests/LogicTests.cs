@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    /// <summary>The jobs of 002_logic, each through WebProvider.Database as Web.config joins it.</summary>
+    /// <summary>The jobs of logic, each through WebProvider.Database as Web.config joins it.</summary>
     public class LogicTests : SiteDatabase
     {
         // Rows that are listed by date are put in a few milliseconds apart.

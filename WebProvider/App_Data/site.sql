@@ -1,4 +1,4 @@
--- The site's tables, as the classes of 002_logic read and write them.
+-- The site's tables, as the classes of logic read and write them.
 create table Admin_Info (Admin_ID integer primary key, Admin_UserName nvarchar(50), Admin_Password nvarchar(50), Admin_ReadMe nvarchar(200));
 create table Board_Info (Board_ID integer primary key, Board_Name nvarchar(50), Board_Body ntext, Board_Order int, Board_Align nvarchar(10));
 create table Author_Info (Author_ID integer primary key, Author_Text nvarchar(50), Author_Body ntext, Author_Order int);
