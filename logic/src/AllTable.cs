@@ -20,10 +20,8 @@ namespace logic
 		/// <param name="ColoumnName">返回 列的名称</param>
 		public static string GetColoumnValue(string TableName,string PrimaryKeyName,string PrimaryKeyValue,string ColoumnName)
 		{
-			string value="";
 			string SQLString="select "+ColoumnName+" From "+TableName+" Where "+PrimaryKeyName+"=@p0";
-			value=WebProvider.Database.ExecuteOne(SQLString,PrimaryKeyValue);
-			return value;
+			return WebProvider.Database.ExecuteOne(SQLString,PrimaryKeyValue);
 		}
 		public static void SetColoumnValue(string TableName,string PrimaryKeyName,string PrimaryKeyValue,string ColoumnName,string ColoumnValue)
 		{

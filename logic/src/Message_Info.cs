@@ -34,10 +34,8 @@ namespace logic
 		}
 		public static string MessageTotal()
 		{
-			string strmess="";
 			string strSql="select Count(*) From Message_Info";
-				strmess=System.Convert.ToString(WebProvider.Database.ExecuteOne(strSql));
-			return strmess;
+			return WebProvider.Database.ExecuteOne(strSql);
 		}
 		public static void AddMessage(string author,string body,string IsShow)
 		{

@@ -27,11 +27,11 @@ namespace logic
 			ReadMe="";
 			string SQLString="select * from Note_Group_Info where Note_Group_ID="+id;
 			DataTable dt=WebProvider.Database.ExecuteDataTable(SQLString);
-			foreach (DataRow Note in dt.Rows)
+			foreach (DataRow Group in dt.Rows)
 			{
-				Orders=Convert.ToInt32(Note["Note_Group_Orders"]);
-				GroupName=Convert.ToString(Note["Note_Group_Name"]);
-				ReadMe=Convert.ToString(Note["Note_Group_ReadMe"]);
+				Orders=Convert.ToInt32(Group["Note_Group_Orders"]);
+				GroupName=Convert.ToString(Group["Note_Group_Name"]);
+				ReadMe=Convert.ToString(Group["Note_Group_ReadMe"]);
 			}
 		}
 
@@ -42,9 +42,9 @@ namespace logic
 			
 			DataTable dt=WebProvider.Database.ExecuteDataTable(SQLString);
 			
-			foreach (DataRow Note in dt.Rows)
+			foreach (DataRow Group in dt.Rows)
 			{
-				al.Add(Convert.ToString(Note["Note_Group_ID"]));
+				al.Add(Convert.ToString(Group["Note_Group_ID"]));
 			}
 			return al;
 		}

@@ -17,7 +17,7 @@ namespace logic
         public static string GetBody(string name)
         {
             String mySql = "select public_Body from Public_Info where public_Name='" + (name ?? "").Replace("'", "''") + "'";
-            return Convert.ToString(Database.ExecuteOne(mySql));
+            return Database.ExecuteOne(mySql);
         }
         /// <summary>
         /// 修改个性内容

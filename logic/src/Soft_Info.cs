@@ -68,8 +68,7 @@ namespace logic
 			foreach(DataRow Soft in dt.Rows)
 			{	
 				str=str+"<TR><TD style='WIDTH: 10px'><IMG src='images/birth/z7.gif'></TD>";
-				string str_1=str;
-				str=str_1+"<TD style='WIDTH: 190px'><FONT face='宋体'><a href='OneSoft.aspx?SoftID="+Convert.ToString(Soft["Soft_ID"])+"'>"+Convert.ToString(Soft["Soft_Name"])+"</a></FONT></TD></tr>";
+				str=str+"<TD style='WIDTH: 190px'><FONT face='宋体'><a href='OneSoft.aspx?SoftID="+Convert.ToString(Soft["Soft_ID"])+"'>"+Convert.ToString(Soft["Soft_Name"])+"</a></FONT></TD></tr>";
 
 			}
 			str+="</table>";
@@ -78,10 +77,8 @@ namespace logic
 
 		public static  string  SoftTotal()
 		{
-			string str="";
 			string SQLString="select Count(*) From Soft_Info";
-			str=Convert.ToString(WebProvider.Database.ExecuteOne(SQLString));
-			return str;
+			return WebProvider.Database.ExecuteOne(SQLString);
 		}
 
 		public static string showSofts(long Page,long Count)
@@ -94,8 +91,7 @@ namespace logic
 			DataTable dt=WebProvider.Database.ExecuteDataTable(SQLString);
 			foreach(DataRow Soft in dt.Rows)
 			{	
-				string str_1=str;//保留现有的
-				str=str_1+"<TR><TD width='20' style='HEIGHT: 24px'><FONT face='宋体'><IMG src='images/Default/isbest.gif'></FONT></TD><TD style='HEIGHT: 24px' width='368'><FONT face='宋体'><a href='Onesoft.aspx?softID="+Convert.ToString(Soft["soft_ID"])+"'>"+Convert.ToString(Soft["soft_Name"])+"</a></FONT></TD><TD width='40' align='center'><FONT face='宋体'>"+Convert.ToString(Soft["soft_Time"])+"</FONT></TD><TD width='150' align='center'><FONT face='宋体'>"+Convert.ToString(Soft["soft_Date"])+"</FONT></TD></TR>";
+				str=str+"<TR><TD width='20' style='HEIGHT: 24px'><FONT face='宋体'><IMG src='images/Default/isbest.gif'></FONT></TD><TD style='HEIGHT: 24px' width='368'><FONT face='宋体'><a href='Onesoft.aspx?softID="+Convert.ToString(Soft["soft_ID"])+"'>"+Convert.ToString(Soft["soft_Name"])+"</a></FONT></TD><TD width='40' align='center'><FONT face='宋体'>"+Convert.ToString(Soft["soft_Time"])+"</FONT></TD><TD width='150' align='center'><FONT face='宋体'>"+Convert.ToString(Soft["soft_Date"])+"</FONT></TD></TR>";
 
 			}
 			str=str+"</TABLE>";
