@@ -51,8 +51,7 @@ namespace WebProvider.Controllers
                     patientInfDTO.Gender = Info.Gender;
                     patientInfDTO.DoctorName = Info.DoctorName;
                     patientInfDTO.LabSpecialistName = Info.LabSpecialistName;
-                    var temp = patient.GroupBy(x => x.SpecializationName);
-                    foreach (var item in temp)
+                    foreach (var item in patient.GroupBy(x => x.SpecializationName))
                     {
                         Specialization specialization = new Specialization();
                         specialization.SpecializationName = item.Key;
@@ -77,10 +76,9 @@ namespace WebProvider.Controllers
                                 {
                                     Culture culture = new Culture()
                                     {
-                                        AntiBioticNo =
-                                        i.AntiBioticNo == null ? default(int?) : (int)i.AntiBioticNo,
+                                        AntiBioticNo = i.AntiBioticNo,
                                         AntiBioticName = i.AntiBioticName,
-                                        ResultValueNo = i.ResultValueNo == null ? default(int?) : (int)i.ResultValueNo,
+                                        ResultValueNo = i.ResultValueNo,
                                         ResultValueName = i.ResultValueName,
                                         RowPartition = (int.Parse(i.RowPartition.ToString())),
                                     };
