@@ -21,9 +21,7 @@ namespace WebProvider
 		/// <param name="Values">依次绑定到 @p0、@p1…… 的参数值</param>
 		public static void Execute(string Sql, params object[] Values)
 		{
-			Provider.Database my;
-			my=CreateDB.Create(ConnectionString,TypeString);
-			my.Execute(Sql, Values);
+			CreateDB.Create(ConnectionString,TypeString).Execute(Sql, Values);
 		}
 		/// <summary>
 		/// 在底层执行SQL语句并返回string类型，返回的是的表中的一个字段
@@ -33,9 +31,7 @@ namespace WebProvider
 		/// <returns>string类型数据</returns>
 		public static string ExecuteOne(string Sql, params object[] Values)
 		{
-			Provider.Database my;
-			my=CreateDB.Create(ConnectionString,TypeString);
-			return Convert.ToString(my.ExecuteOne(Sql, Values));
+			return Convert.ToString(CreateDB.Create(ConnectionString,TypeString).ExecuteOne(Sql, Values));
 		}
 		/// <summary>
 		/// 在底层执行SQL语句并返回DataTable类型。
@@ -44,9 +40,7 @@ namespace WebProvider
 		/// <returns>ds中Tables[0]</returns>
 		public static DataTable ExecuteDataTable(string Sql)
 		{
-			Provider.Database my;
-			my=CreateDB.Create(ConnectionString,TypeString);
-			return my.ExecuteDataTable(Sql);
+			return CreateDB.Create(ConnectionString,TypeString).ExecuteDataTable(Sql);
 		}
 		/// <summary>
 		/// 字符串转换
